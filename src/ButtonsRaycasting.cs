@@ -113,6 +113,12 @@ public class ButtonsRaycasting : MonoBehaviour {
 						script.GetComponent<GAMEStates>().ispause (true);
 
 					}
+					else if(hit.collider.name == "left"){
+						script.GetComponent<PlayerMovement2>().LeftButton();
+					}
+					else if(hit.collider.name == "right"){
+						script.GetComponent<PlayerMovement2>().RightButton();
+					}
 		else if(hit.collider.name == "updown"){
 							script.GetComponent<GAMEStates>().issit();
 

@@ -45,6 +45,10 @@ public class LevelsScript : MonoBehaviour {
 				// + 2n enemies, e.g. "3" gives 12.
 				if(hit.collider.tag == "levels"){
 				ButtonSelector(hit.collider.name, false);
+				if(hit.collider.name == "0"){
+
+					DeadEnemyCountScritp.totalEnimies = 6 ;
+				}
 				if(hit.collider.name == "1"){
 
 					DeadEnemyCountScritp.totalEnimies = 8 ;

@@ -59,4 +59,11 @@ public class animation : MonoBehaviour {
 				yield return new WaitForSeconds(t);
 			
 			}
+		IEnumerator StopAni2(float t) {
+
+			// The second clip empties the arm into the dumper.
+			yield return new WaitForSeconds(t);
+		mudInMouth.SetActive(false);
+		mudInDumper.SetActive(true);
+			}
 }
