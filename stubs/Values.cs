@@ -6,7 +6,7 @@ namespace UnityEngine {
 
 	public struct Vector3 {
 		public float x, y, z;
-		public static readonly Vector3 zero = new Vector3 (0, 0, 0), one = new Vector3 (1, 1, 1);
+		public static readonly Vector3 one = new Vector3 (1, 1, 1);
 		public Vector3 (float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
 		public float this [int i] { get { return i == 0 ? x : i == 1 ? y : z; } }
 		public float magnitude { get { return (float)Math.Sqrt (x * x + y * y + z * z); } }
@@ -22,7 +22,7 @@ namespace UnityEngine {
 		public static Vector3 MoveTowards (Vector3 current, Vector3 target, float maxDistanceDelta) {
 			Vector3 d = target - current;
 			float m = d.magnitude;
-			return m <= maxDistanceDelta || m == 0 ? target : current + d * (maxDistanceDelta / m);
+			return m <= maxDistanceDelta ? target : current + d * (maxDistanceDelta / m);
 		}
 	}
 
