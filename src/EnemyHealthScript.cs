@@ -147,6 +147,16 @@ public class EnemyHealthScript : MonoBehaviour {
 
 
 				DeadEnemyCountScritp.deadEnemy+= 1;
+
+				// A headshot has already set its own clip; a body or leg kill plays the death clip.
+				if(audio.clip != headdead){
+
+					audio.Stop ();
+
+					audio.clip = dead;
+
+					audio.Play ();
+				}
 				j = 2;
 				i = 0;
 			}

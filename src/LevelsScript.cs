@@ -28,9 +28,8 @@ public class LevelsScript : MonoBehaviour {
 						AdController.initAdWithSectionId ("YOUR_AD_SECTION_ID", AdController.TYPE_DISPLAY);
 						AdController.loadAd ();
 				}
-		// Both Escape blocks run in the same frame, so the menu load and ad request are issued
-		// twice.
-		if (Input.GetKeyDown (KeyCode.Escape)) {
+		// Only one Escape block runs a frame, so the menu load and ad request are issued once.
+		else if (Input.GetKeyDown (KeyCode.Escape)) {
 
 			
 			Application.LoadLevel("ManuScene");

@@ -55,9 +55,9 @@ public class SoldierScript : MonoBehaviour {
 		ray = uicam.ScreenPointToRay(Input.mousePosition);
 		if (Physics.Raycast(ray, out hit)){			
 			if(Input.GetMouseButtonDown(0)){
-			if(hit.collider.name == "airfire"){
-					// Every soldier's Update sees the same click, so each live soldier spends one
-					// missile as long as missiles remain.
+			if(hit.collider.name == "airfire" && i == 0){
+					// Every soldier's Update sees the same click, so each live soldier not already
+					// struck spends one missile as long as missiles remain.
 					if(GAMEStates.missiles >= 1){
 						GAMEStates.missiles --;
 					    i =1;	

@@ -27,11 +27,12 @@ public class animation : MonoBehaviour {
 	
 		
 		/// <summary>
-		/// park1 starts the arm timer and park2 (only once mudok is set) hides the trigger and
-		/// plays the second arm clip.
+		/// park1 plays the first arm clip and starts its timer; park2 (only once mudok is set) hides
+		/// the trigger and plays the second arm clip.
 		/// </summary>
 		void OnTriggerEnter(Collider coll){
 			if(coll.gameObject.name == "park1"){
+				excArm.animation.Play (excArmAnimation.name);
 				excArm.animation.wrapMode = WrapMode.Once;
 				
 				StartCoroutine( "StopAni", excArm.animation[excArmAnimation.name].length );

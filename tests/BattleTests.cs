@@ -90,7 +90,10 @@ public class BattleTests : Game {
 		Assert.Equal (0, GAMEStates.missiles);
 		Assert.Equal (2, DeadEnemyCountScritp.deadEnemy);
 		Assert.True (Shown ("ArtilleryStrike"));
-		Run ("wait 15");
+		GAMEStates.missiles = 1;
+		Run ("click airfire", "wait 13");
+		Assert.Equal (1, GAMEStates.missiles);
+		Assert.Equal (2, DeadEnemyCountScritp.deadEnemy);
 		Assert.Empty (Enemies ());
 		Run ("key escape", "click yes", "click Play", "click 0", "wait 5", "click airfire");
 		Assert.True (Shown ("u"));

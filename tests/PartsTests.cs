@@ -80,6 +80,7 @@ public class PartsTests {
 		exc.transform.position = new Vector3 (10, 0, 0);
 		for (int k = 0; k < 59; k++) Engine.Frame ();
 		Assert.False (exc.mudInMouth.activeSelf);
+		Assert.True (exc.excArm.animation.IsPlaying ("dig"));
 		Engine.Frame ();
 		Engine.Frame ();
 		Assert.True (exc.mudInMouth.activeSelf);
