@@ -11,12 +11,12 @@ public class ButtonsRaycasting : MonoBehaviour {
 
 	public GameObject script;
 
-	Vector3 s;
+	Vector3 pressScale;
 
 	// Use this for initialization
 	void Start () {
 	
-		s = new Vector3 (0.1f, 0.1f, 0);
+		pressScale = new Vector3 (0.1f, 0.1f, 0);
 
 		gunHanddle = GetComponent<GunHanddle>();
 
@@ -32,7 +32,7 @@ public class ButtonsRaycasting : MonoBehaviour {
 
 			if(Input.GetMouseButtonDown(0)) {
 
-				hit.collider.transform.localScale += s;
+				hit.collider.transform.localScale += pressScale;
 
 				// Actions are picked by collider name, so renaming a button object in the scene
 				// silently disables it.
@@ -148,7 +148,7 @@ public class ButtonsRaycasting : MonoBehaviour {
 			// taken back.
 			if(Input.GetMouseButtonDown(0)) {
 
-				hit.collider.transform.localScale -= s;
+				hit.collider.transform.localScale -= pressScale;
 				
 		}
 

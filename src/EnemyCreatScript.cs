@@ -10,15 +10,13 @@ public class EnemyCreatScript : MonoBehaviour {
 
 	public Transform player;
 
-	Transform locat;
-
 	/// <summary>
 	/// Only 8 slots, so locations must have at most 8 entries, and look must be at least as long.
 	/// </summary>
-	GameObject[] Enem = new GameObject[8];
+	GameObject[] enemies = new GameObject[8];
 
-	int a;
-	int i;
+	int spawnWait;
+	int spawned;
 
 	// Use this for initialization
 	void Start () {
@@ -28,46 +26,46 @@ public class EnemyCreatScript : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-		// Places one enemy per location, one every 200 frames, since a counts 1..199 and then
-		// returns to 0.
-		if (i < locations.Length) {
+		// Places one enemy per location, one every 200 frames, since spawnWait counts
+		// 1..199 and then returns to 0.
+		if (spawned < locations.Length) {
 
-			if (a == 0) {
+			if (spawnWait == 0) {
 			
-				a++;
+				spawnWait++;
 		
-				Enem [i] = Instantiate (Enemy, locations [i].position, Quaternion.identity) as GameObject;
+				enemies [spawned] = Instantiate (Enemy, locations [spawned].position, Quaternion.identity) as GameObject;
 			
-				Enem [i].transform.LookAt (look [i]);
+				enemies [spawned].transform.LookAt (look [spawned]);
 
-				i++;
+				spawned++;
 		
 			}
 
-			if (a > 0) {
+			if (spawnWait > 0) {
 			
-				a++;
+				spawnWait++;
 			
-				if (a == 200) {
+				if (spawnWait == 200) {
 				
-					a = 0;
+					spawnWait = 0;
 			
 				}
 			}
 		}
 
 		// Once every location has had an enemy, emptied slots are refilled in the same frame.
-		if (i >= locations.Length) {
+		if (spawned >= locations.Length) {
 
 			for(int k = 0; k < locations.Length; k++){
 
-				if(Enem[k]== null){
+				if(enemies[k]== null){
 					
-					Enem [k] = Instantiate (Enemy, locations [k].position, Quaternion.identity) as GameObject;
+					enemies [k] = Instantiate (Enemy, locations [k].position, Quaternion.identity) as GameObject;
 			
 				}
 
-					Enem [k].transform.LookAt (look [k]);
+					enemies [k].transform.LookAt (look [k]);
 			}
 		}
 

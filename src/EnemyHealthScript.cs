@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class EnemyHealthScript : MonoBehaviour {
 
-	int i;
+	int shownFrames;
 
 	public Sprite[] enemypower;
 
@@ -12,7 +12,7 @@ public class EnemyHealthScript : MonoBehaviour {
 
 	int power = 6;
 
-	int j = 1;
+	int deadFrames = 1;
 
 	SpriteRenderer health;
 
@@ -30,14 +30,14 @@ public class EnemyHealthScript : MonoBehaviour {
 	void Update () {
 
 		// The bar hides itself after 40 frames active. Death and the dying countdown keep
-		// resetting i.
+		// resetting shownFrames.
 		if (gameObject.activeSelf) {
 		
-			i++;
+			shownFrames++;
 		
-			if(i == 40){
+			if(shownFrames == 40){
 			
-				i = 0;
+				shownFrames = 0;
 				
 			gameObject.SetActive(false);
 						
@@ -131,9 +131,9 @@ public class EnemyHealthScript : MonoBehaviour {
 
 		case 0:
 			
-			// The j == 1 check counts the kill only once. After that, j counts the frames until
-			// removal.
-			if(j == 1){
+			// The deadFrames == 1 check counts the kill only once. After that, deadFrames counts the
+			// frames until removal.
+			if(deadFrames == 1){
 			
 				health.gameObject.SetActive (false);
 			
@@ -157,8 +157,8 @@ public class EnemyHealthScript : MonoBehaviour {
 
 					audio.Play ();
 				}
-				j = 2;
-				i = 0;
+				deadFrames = 2;
+				shownFrames = 0;
 			}
 
 			
@@ -169,7 +169,7 @@ public class EnemyHealthScript : MonoBehaviour {
 		// one frame give -2.
 		default:
 
-			if(j == 1){
+			if(deadFrames == 1){
 
 				transform.parent.FindChild("Pelvis").gameObject.SetActive(false);
 				
@@ -193,23 +193,23 @@ public class EnemyHealthScript : MonoBehaviour {
 					audio.Play ();
 				}
 
-				j = 2;
-				i = 0;
+				deadFrames = 2;
+				shownFrames = 0;
 			}
 
 			break;
 		}
 
-		if (j > 1) {
+		if (deadFrames > 1) {
 		
-			j = j + 1;
+			deadFrames = deadFrames + 1;
 
-			i = 0;
+			shownFrames = 0;
 
 			// The parent is destroyed about 98 frames after death.
-			if(j == 100){
+			if(deadFrames == 100){
 
-				j = 0;
+				deadFrames = 0;
 
 				Destroy(transform.parent.gameObject);
 			}
@@ -221,11 +221,11 @@ public class EnemyHealthScript : MonoBehaviour {
 	/// <summary>
 	/// The flags are applied on the next Update, and several can apply in the same frame.
 	/// </summary>
-	public void resetvalues(bool a, bool b, bool c){
+	public void resetvalues(bool head, bool body, bool legs){
 
-		shoothead = a;
-		shootbody = b;
-		shootlegs = c;
+		shoothead = head;
+		shootbody = body;
+		shootlegs = legs;
 
 	}
 

@@ -16,16 +16,16 @@ public class GAMEStates : MonoBehaviour {
 	public GameObject player;
 	public static int missiles;
 	public TextMesh mi;
-	private bool isfailed1;
-	private bool iscomplete1;
+	private bool isfailing;
+	private bool iscompleting;
 	private int counter;
-	private bool ispause1;
-	private bool isreset1;
+	private bool ispaused;
+	private bool isreset;
 	public static bool issita = false;
-	private int i ;
+	private int unlocked ;
 	void Start () {
 		// "opl" is the index of the highest unlocked level, 0 when nothing is saved yet.
-		i = PlayerPrefs.GetInt ("opl");
+		unlocked = PlayerPrefs.GetInt ("opl");
 		// Missiles are granted by level size: 16 or more enemies gives one strike, 20 or more
 		// gives two.
 		if(DeadEnemyCountScritp.totalEnimies >= 16){
@@ -39,12 +39,12 @@ public class GAMEStates : MonoBehaviour {
 		mi.text = missiles.ToString ();
 		// Pausing is re-applied every frame, so the time scale stays 0 until ispause(false) clears
 		// the flag.
-		if (ispause1) {
+		if (ispaused) {
 						Time.timeScale = 0;
 						AudioListener.volume = 0;
 				}
 
-		if (isreset1) {
+		if (isreset) {
 						Time.timeScale = 1;
 				}
 						print (Time.timeScale);
@@ -53,7 +53,7 @@ public class GAMEStates : MonoBehaviour {
 				}
 
 	
-		if (isfailed1) {
+		if (isfailing) {
 						// The fail screen waits in frames, not seconds: the game freezes at frame
 						// 20 and the panel appears at frame 40.
 						counter = counter + 1;
@@ -64,7 +64,7 @@ public class GAMEStates : MonoBehaviour {
 						if (counter == 40) {
 								counter = 0;
 
-								isfailed1 = false;
+								isfailing = false;
 								failed.SetActive (true);
 								Time.timeScale = 0;
 								AudioListener.volume = 0;
@@ -77,7 +77,7 @@ public class GAMEStates : MonoBehaviour {
 
 				// The win screen uses the same 20/40-frame delay and shares counter with the fail
 				// path.
-				if (iscomplete1) {
+				if (iscompleting) {
 						counter = counter + 1;
 						if (counter == 20) {
 								Time.timeScale = 0;
@@ -85,7 +85,7 @@ public class GAMEStates : MonoBehaviour {
 						} 
 						if (counter == 40) {
 								counter = 0;
-								iscomplete1 = false;
+								iscompleting = false;
 								complete.SetActive (true);
 						}
 				
@@ -93,20 +93,20 @@ public class GAMEStates : MonoBehaviour {
 				} 
 }
 	/// <summary>
-	/// a true opens the pause panel and stops shooting and movement; false restores buttons, time,
+	/// on true opens the pause panel and stops shooting and movement; false restores buttons, time,
 	/// audio and input.
 	/// </summary>
-	public void ispause(bool a){
-		if (a) {
+	public void ispause(bool on){
+		if (on) {
 			butttons.SetActive (false);
 			pause.SetActive (true);
-			ispause1=true;
+			ispaused=true;
 			player.GetComponent<GunHanddle>().Ongamecomplete();
 			player.GetComponent<FPSInputController>().enabled = false;
 				} else {
 			butttons.SetActive (true);
 			pause.SetActive (false);
-			ispause1 = false;
+			ispaused = false;
 			Time.timeScale = 1;
 			AudioListener.volume = 1;
 			player.GetComponent<FPSInputController>().enabled = true;
@@ -117,7 +117,7 @@ public class GAMEStates : MonoBehaviour {
 	}
 	public void isfailed(){
 		butttons.SetActive (false);
-		isfailed1 = true;
+		isfailing = true;
 		player.GetComponent<GunHanddle>().Ongamecomplete();
 		player.GetComponent<FPSInputController>().enabled = false;
 
@@ -125,44 +125,44 @@ public class GAMEStates : MonoBehaviour {
 	public void iscomplete(){
 		// The next level unlocks only when the current level's enemy total matches the highest
 		// unlocked index, so replaying an earlier level never advances "opl". Example: 10 enemies
-		// with i == 2 stores 3.
-		if (DeadEnemyCountScritp.totalEnimies == 6 && i == 0) {
-			PlayerPrefs.SetInt ("opl", i + 1);
+		// with unlocked == 2 stores 3.
+		if (DeadEnemyCountScritp.totalEnimies == 6 && unlocked == 0) {
+			PlayerPrefs.SetInt ("opl", unlocked + 1);
 				}  
-		else if(DeadEnemyCountScritp.totalEnimies == 8  && i == 1) {
-			PlayerPrefs.SetInt ("opl", i + 1);
+		else if(DeadEnemyCountScritp.totalEnimies == 8  && unlocked == 1) {
+			PlayerPrefs.SetInt ("opl", unlocked + 1);
 
 		}
-		else if(DeadEnemyCountScritp.totalEnimies == 10 && i == 2) {
-			PlayerPrefs.SetInt ("opl", i + 1);
+		else if(DeadEnemyCountScritp.totalEnimies == 10 && unlocked == 2) {
+			PlayerPrefs.SetInt ("opl", unlocked + 1);
 			
 		}
-		else if(DeadEnemyCountScritp.totalEnimies == 12 && i == 3) {
-			PlayerPrefs.SetInt ("opl", i + 1);
+		else if(DeadEnemyCountScritp.totalEnimies == 12 && unlocked == 3) {
+			PlayerPrefs.SetInt ("opl", unlocked + 1);
 			
 		}
-		else if(DeadEnemyCountScritp.totalEnimies == 14  && i == 4) {
-			PlayerPrefs.SetInt ("opl", i + 1);
+		else if(DeadEnemyCountScritp.totalEnimies == 14  && unlocked == 4) {
+			PlayerPrefs.SetInt ("opl", unlocked + 1);
 			
 		}
-		else if(DeadEnemyCountScritp.totalEnimies == 16 && i == 5) {
-			PlayerPrefs.SetInt ("opl", i + 1);
+		else if(DeadEnemyCountScritp.totalEnimies == 16 && unlocked == 5) {
+			PlayerPrefs.SetInt ("opl", unlocked + 1);
 			
 		}
-		else if(DeadEnemyCountScritp.totalEnimies == 18 && i == 6) {
-			PlayerPrefs.SetInt ("opl", i + 1);
+		else if(DeadEnemyCountScritp.totalEnimies == 18 && unlocked == 6) {
+			PlayerPrefs.SetInt ("opl", unlocked + 1);
 			
 		}
-		else if(DeadEnemyCountScritp.totalEnimies == 20  && i == 7) {
-			PlayerPrefs.SetInt ("opl", i + 1);
+		else if(DeadEnemyCountScritp.totalEnimies == 20  && unlocked == 7) {
+			PlayerPrefs.SetInt ("opl", unlocked + 1);
 			
 		}
-		else if(DeadEnemyCountScritp.totalEnimies == 22 && i == 8) {
-			PlayerPrefs.SetInt ("opl", i + 1);
+		else if(DeadEnemyCountScritp.totalEnimies == 22 && unlocked == 8) {
+			PlayerPrefs.SetInt ("opl", unlocked + 1);
 			
 		}
 		butttons.SetActive (false);
-		iscomplete1 = true;
+		iscompleting = true;
 		player.GetComponent<GunHanddle>().Ongamecomplete();
 		player.GetComponent<FPSInputController>().enabled = false;
 	}
@@ -171,8 +171,8 @@ public class GAMEStates : MonoBehaviour {
 	/// and the sit flag.
 	/// </summary>
 	public void resetvalue(){
-		ispause1 = false;
-		isreset1 = true;
+		ispaused = false;
+		isreset = true;
 		Time.timeScale = 1;
 		AudioListener.volume = 1;
 		loading.SetActive (true);

@@ -13,12 +13,12 @@ public class SoldierScript : MonoBehaviour {
 	Transform player;
 	int firecounter = 0;
 	public GameObject u;
-	private GameObject Ea;
+	private GameObject notice;
 	private Ray ray;
 	private RaycastHit hit;
 	public Camera uicam;
 	bool isairfire;
-	int i;
+	int strikeFrame;
 	// Use this for initialization
 	void Start () {
 
@@ -32,14 +32,14 @@ public class SoldierScript : MonoBehaviour {
 	void Update () {
 		// Air-strike countdown in frames: the strike shows and the death counts at frame 15, and
 		// the object is destroyed at frame 30.
-		if(i >  0){
-			i = i+1;
-				if( i == 15){
+		if(strikeFrame >  0){
+			strikeFrame = strikeFrame+1;
+				if( strikeFrame == 15){
 				isairfire = true;
 					DeadEnemyCountScritp.deadEnemy ++;
 				}
-				if(i == 30 ){
-					i =0;
+				if(strikeFrame == 30 ){
+					strikeFrame =0;
 					isairfire = false;
 				Destroy (gameObject);
 			}
@@ -55,16 +55,16 @@ public class SoldierScript : MonoBehaviour {
 		ray = uicam.ScreenPointToRay(Input.mousePosition);
 		if (Physics.Raycast(ray, out hit)){			
 			if(Input.GetMouseButtonDown(0)){
-			if(hit.collider.name == "airfire" && i == 0){
+			if(hit.collider.name == "airfire" && strikeFrame == 0){
 					// Every soldier's Update sees the same click, so each live soldier not already
 					// struck spends one missile as long as missiles remain.
 					if(GAMEStates.missiles >= 1){
 						GAMEStates.missiles --;
-					    i =1;	
+					    strikeFrame =1;	
 					}
 					else if(DeadEnemyCountScritp.totalEnimies < 16 ){
-				Ea = Instantiate ( u , u.transform.position, Quaternion.identity) as GameObject;
-				Destroy(Ea,1);
+				notice = Instantiate ( u , u.transform.position, Quaternion.identity) as GameObject;
+				Destroy(notice,1);
 					}
 				
 			}

@@ -8,16 +8,16 @@ public class lookat : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		// Random.Range with ints excludes the upper bound, so temp is 0, 1 or 2 and one of the
+		// Random.Range with ints excludes the upper bound, so target is 0, 1 or 2 and one of the
 		// three targets is always chosen.
-		int temp = Random.Range (0, 3);
-		if(temp ==0){
+		int target = Random.Range (0, 3);
+		if(target ==0){
 			transform.LookAt(firstlocation);
 		}
-		else if(temp == 1){
+		else if(target == 1){
 			transform.LookAt(secondlocation);
 		}
-		else if(temp == 2){
+		else if(target == 2){
 			transform.LookAt(thirdlocation);
 		}
 	}
