@@ -10,9 +10,9 @@ public class LevelsScript : MonoBehaviour {
 	private RaycastHit hit;
 	
 	void Start () {
-		int i = PlayerPrefs.GetInt ("opl");
+		int unlocked = PlayerPrefs.GetInt ("opl");
 		// The loop is inclusive, so levels must hold at least "opl" + 1 entries.
-		for(int j = 0; j <= i; j ++){
+		for(int j = 0; j <= unlocked; j ++){
 			levels[j].GetComponent<SpriteRenderer>().color = Color.white;  
 			levels[j].GetComponent<BoxCollider>().enabled = true;
 
@@ -28,14 +28,6 @@ public class LevelsScript : MonoBehaviour {
 						AdController.initAdWithSectionId ("YOUR_AD_SECTION_ID", AdController.TYPE_DISPLAY);
 						AdController.loadAd ();
 				}
-		// Only one Escape block runs a frame, so the menu load and ad request are issued once.
-		else if (Input.GetKeyDown (KeyCode.Escape)) {
-
-			
-			Application.LoadLevel("ManuScene");
-			AdController.initAdWithSectionId ("YOUR_AD_SECTION_ID", AdController.TYPE_DISPLAY);
-			AdController.loadAd ();
-		}
 	
 		ray = Camera.main.ScreenPointToRay(Input.mousePosition);
 		if (Physics.Raycast(ray, out hit)){			
@@ -112,12 +104,12 @@ public class LevelsScript : MonoBehaviour {
 		} 
 	}
 	
-	void ButtonSelector(string go, bool a){
+	void ButtonSelector(string button, bool pressed){
 		// GameObject.Find needs a scene object with the same name as the collider and a
 		// SpriteRenderer.
-		SpriteRenderer sr = GameObject.Find(go).GetComponent<SpriteRenderer>();
+		SpriteRenderer sr = GameObject.Find(button).GetComponent<SpriteRenderer>();
 		
-		if (a) {
+		if (pressed) {
 			sr.color = Color.gray;
 		}
 		else{

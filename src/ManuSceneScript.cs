@@ -52,10 +52,10 @@ public class ManuSceneScript : MonoBehaviour {
 		} 
 	}
 	
-	void ButtonSelector(string go, bool a){
-		SpriteRenderer sr = GameObject.Find(go).GetComponent<SpriteRenderer>();
+	void ButtonSelector(string button, bool pressed){
+		SpriteRenderer sr = GameObject.Find(button).GetComponent<SpriteRenderer>();
 	
-		if (a) {
+		if (pressed) {
 			sr.color = Color.gray;
 		}
 		else{

@@ -58,20 +58,17 @@ public class PlayerMovement2 : MonoBehaviour {
 		
 	} 
 	/// <summary>
-	/// a true brings back the gameplay cameras and hides the soldier. The player is placed 2 units
-	/// above the soldier, so it continues from the new spot.
+	/// Once arrived, the gameplay cameras come back and the soldier is hidden. The player is placed
+	/// 2 units above the soldier, so it continues from the new spot.
 	/// </summary>
-	public void ChangeState (bool a){
+	public void ChangeState (bool arrived){
 		ismove = false;
 		buttons.SetActive (true);
-		ncam.SetActive (a);
-		gcam.SetActive (a);
+		ncam.SetActive (arrived);
+		gcam.SetActive (arrived);
 		player.GetComponent<FPSInputController> ().enabled = true;
-		soldier.transform.parent.gameObject.SetActive (!a);
+		soldier.transform.parent.gameObject.SetActive (!arrived);
 
-		Vector3 lp = new Vector3 (0f, 2, 0f);
-		player.transform.position = soldier.transform.position + lp  ;
-		
-		player.GetComponent<FPSInputController> ().enabled = true;
+		player.transform.position = soldier.transform.position + new Vector3 (0f, 2, 0f);
 	}
 }

@@ -11,9 +11,6 @@ public class PlayerrottationHandling : MonoBehaviour {
 	void Update () {
 		// Clamps yaw to the range 320 through 40 degrees. Angles from 40 up to 200 snap to 40 and
 		// angles from 200 up to 320 snap to 320, whichever limit is nearer.
-		if(transform.eulerAngles.y <=40){
-
-				}
 		if(transform.eulerAngles.y >40 ){
 			if(transform.eulerAngles.y <320){
 				if(transform.eulerAngles.y < 200){
@@ -24,9 +21,5 @@ public class PlayerrottationHandling : MonoBehaviour {
 				}
 			}
 							}
-		if(transform.eulerAngles.y >=320 ){
-
-				}
-
 	}
 }

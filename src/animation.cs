@@ -41,7 +41,7 @@ public class animation : MonoBehaviour {
 			if(coll.gameObject.name == "park2" && mudok){
 
 
-				coll.collider.gameObject.SetActive(false);
+				coll.gameObject.SetActive(false);
 				excArm.animation.Play (excArmAnimation2.name);
 				excArm.animation.wrapMode = WrapMode.Once;
 
