@@ -54,14 +54,14 @@ public static class Program {
 	static void Aim (string name) {
 		GameObject player = GameObject.FindWithTag ("Player"), target = null;
 		foreach (GameObject g in Engine.objects)
-			if (player != null && g.activeInHierarchy && g.name == name && (target == null || Far (player, target) > Far (player, g))) target = g;
+			if (player != null && g.activeInHierarchy && g.name == name && (target == null || Distance (player, target) > Distance (player, g))) target = g;
 		if (target == null) { Console.WriteLine ("nothing to aim at: " + name); return; }
 		player.transform.LookAt (target.transform);
 		Engine.Frame ();
 		Console.WriteLine ("yaw " + Math.Round (player.transform.eulerAngles.y));
 	}
 
-	static float Far (GameObject a, GameObject b) { return (a.transform.position - b.transform.position).magnitude; }
+	static float Distance (GameObject a, GameObject b) { return (a.transform.position - b.transform.position).magnitude; }
 
 	static void Show () {
 		string panels = "";

@@ -107,7 +107,6 @@ namespace UnityEngine {
 		public Animation animation { get { return GetComponent<Animation> (); } }
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody> (); } }
 		public Camera camera { get { return GetComponent<Camera> (); } }
-		public Collider collider { get { return GetComponent<Collider> (); } }
 	}
 
 	/// <summary>Position and angles are kept local; world ones add the parent's (no rotation of

@@ -41,7 +41,7 @@ public class PartsTests {
 			view.sourceCamera = source;
 			view.fullSize = 2;
 			view.topLeft = Make ("topLeft", 0, 5, 1).transform;
-			view.bottomRight = Make ("bottomRight", 5 * 800 / 480f, -2.5f, 1).transform;
+			view.bottomRight = Make ("bottomRight", 5f * Screen.width / Screen.height, -2.5f, 1).transform;
 		});
 		Engine.Frame ();
 		Assert.Equal (0.5f, cam.rect.x, 3);
